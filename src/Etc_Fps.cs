@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class Etc_Fps : MonoBehaviour
+{
+	public UILabel Label_Fps;
+	
+	float deltaTime = 0.0f;
+
+	void Update()
+	{
+		// Each frame moves the average 10% toward the new delta, smoothing the readout.
+		deltaTime += (Time.deltaTime - deltaTime) * 0.1f;
+        float fps = 1.0f / deltaTime;
+		
+		Label_Fps.text = Mathf.Ceil(fps).ToString();
+	}
+}
