@@ -124,7 +124,7 @@ namespace UnityEngine
             return made;
         }
 
-        static bool Allowed(MonoBehaviour b)
+        internal static bool Allowed(MonoBehaviour b)
         {
             return Application.isPlaying || b.GetType().IsDefined(typeof(ExecuteInEditMode), true);
         }

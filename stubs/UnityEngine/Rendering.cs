@@ -123,7 +123,7 @@ namespace UnityEngine
             RenderTexture src = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.Default);
             RenderTexture dst = new RenderTexture(Screen.width, Screen.height, 24, RenderTextureFormat.Default);
             foreach (MonoBehaviour b in gameObject.components.OfType<MonoBehaviour>().ToArray())
-                if (b.enabled && (Application.isPlaying || b.GetType().IsDefined(typeof(ExecuteInEditMode), true)))
+                if (b.enabled && Host.Allowed(b))
                     Host.Send(b, "OnRenderImage", src, dst);
         }
     }
