@@ -37,8 +37,6 @@ public class Ctl_Button : MonoBehaviour
                 case EnumList.BTNLIST.btn_Jump:
                     break;
                 case EnumList.BTNLIST.btn_tuto_GunAttack2:
-                    //timeScale 정지시간 테스트
-                    Time.timeScale = 0;
                     break;
             }
         }

@@ -88,10 +88,8 @@ public class Manager : MonoBehaviour {
 
 
     private void Start() {
-        ZombieList.AddRange(FindObjectsOfType<UnitZombie>());
         NpcList.AddRange(FindObjectsOfType<UnitNpc>());
 
-        Text_Language.Load();
         Load_BaseInfo();
         VideoTimeStart = Time.realtimeSinceStartup;
 
@@ -366,15 +364,17 @@ public class Manager : MonoBehaviour {
 
 
     /// <summary>
-    /// The side of the nearest living zombie; with none, the way the player faces.
+    /// The side of the nearest living zombie on the player's floor; with none, the way the player
+    /// faces.
     /// </summary>
     private EnumList.DIR GetNearZombieDir() {
         EnumList.DIR _dir = MoveDir;
         float _near = float.MaxValue;
         Vector3 _pos = GetPlayerPos();
+        int _floor = GetPlayerFloorNum();
 
         for (int i = 0; i < ZombieList.Count; i++) {
-            if (!isZombieLive(i)) {
+            if (!isZombieLive(i) || ZombieList[i].FloorNum != _floor) {
                 continue;
             }
 

@@ -128,12 +128,13 @@ public class Store_Main : MonoBehaviour
         // The button name must hold the bundle index after '@', e.g. "x@2"; a name without '@' or
         // with a non-number there throws.
         int _num = int.Parse(_go.name.Split('@')[1]);
-        go_Loading.SetActive(true);
         PurchaseNum = _num;
         
-        // The loading panel stays shown in this mode, since nothing here hides it.
+        // No loading panel in this mode, since nothing here would hide it.
         if (Manager.Instance.bGoogleIndie)
             return;
+
+        go_Loading.SetActive(true);
 
         //여러 스토어일경우 초기화(가격요청문제때문)
 

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game's texts in five languages, read from the tab-separated Resources/Text_Language;
-/// DataList[n] is text number n + 2.
+/// DataList[n] is text number n + 2. They are loaded on first read, so labels that read them while
+/// the scene loads find them.
 /// </summary>
 public class Text_Language
 {
@@ -16,11 +17,23 @@ public class Text_Language
         public string Japan;
     }
 
-    public List<Data> DataList = new List<Data>();
+    private List<Data> dataList;
+
+    public List<Data> DataList
+    {
+        get
+        {
+            if (dataList == null)
+            {
+                Load();
+            }
+            return dataList;
+        }
+    }
 
     public void Load()
     {
-        DataList.Clear();
+        dataList = new List<Data>();
 
         // Blank texts are rows of tabs, so only truly empty lines are dropped.
         string[] _lines = Resources.Load<TextAsset>("Text_Language").text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
@@ -36,7 +49,7 @@ public class Text_Language
             _data.ChineseSimplified = _cell[2];
             _data.ChineseTraditional = _cell[3];
             _data.Japan = _cell[4];
-            DataList.Add(_data);
+            dataList.Add(_data);
         }
     }
 }

@@ -35,6 +35,11 @@ public class Trigger_Damage : MonoBehaviour
         // without dealing damage.
         ItemKey_Check();
 
+        if (!gameObject.activeSelf)
+        {
+            return;
+        }
+
         if (FloorNum == Manager.Instance.GetPlayerFloorNum())
         {
             if (GetAreaEnter(Manager.Instance.GetPlayerPos_Vector2()))

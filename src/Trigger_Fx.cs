@@ -156,8 +156,6 @@ public class Trigger_Fx : MonoBehaviour
                     FxIdleList[fxIdleIdx].transform.position = _pos;
                     FxIdleList[fxIdleIdx].currentTime         = 0;
                     fxIdleIdx += 1;
-
-                    IngTime = 0;
                 }
                 else
                 {

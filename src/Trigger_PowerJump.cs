@@ -49,7 +49,7 @@ public class Trigger_PowerJump : MonoBehaviour
                 bShow = true; 
 
                 Manager.Instance.sc_Player.sc_UnitAnimation.Play("powerjump");
-                // Player control is turned off here; it is never turned back on in this class.
+                // Player control is turned off here; run_Lerp gives it back when the slide ends.
                 Manager.Instance.sc_Player.bPlayerCtlState = false;
 
                 bPowerJump = true;
@@ -115,9 +115,14 @@ public class Trigger_PowerJump : MonoBehaviour
 
         LerpTime += Time.deltaTime * LerpTimeMul;
 
-        // Vector3.Lerp clamps LerpTime to 1, so the player keeps being held at the slide's end
-        // after it finishes.
+        // Vector3.Lerp clamps LerpTime to 1, so the last step lands exactly on the slide's end.
         Manager.Instance.sc_Player.Tm.position = Vector3.Lerp(tm_EndPos.position, tm_EndPos.position + new Vector3(1.2f , 0, 0), LerpTime);
+
+        if (LerpTime >= 1.0f)
+        {
+            bLerp = false;
+            Manager.Instance.sc_Player.bPlayerCtlState = true;
+        }
     }
 
     public static Vector2 GetBezier(Vector2 _startPoint, Vector2 _startBezierValue, Vector2 _endPoint, Vector2 _endBezierValue, float _t)

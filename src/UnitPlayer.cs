@@ -45,12 +45,17 @@ public class UnitPlayer : MonoBehaviour
 
     public void Idle()
     {
+        if (!bPlayerCtlState)
+        {
+            return;
+        }
+
         PlayAni("idle");
     }
 
     public void Jump()
     {
-        if (bJump)
+        if (bJump || !bPlayerCtlState)
         {
             return;
         }
@@ -82,6 +87,7 @@ public class UnitPlayer : MonoBehaviour
         {
             _pos.y = JumpFloorY;
             bJump = false;
+            Idle();
         }
         else
         {

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A zombie: full HP on enable; at 0 HP it calls its death events once and turns off.
+/// A zombie: full HP on enable, when it also joins the manager's list once; at 0 HP it calls its
+/// death events once and turns off.
 /// </summary>
 public class UnitZombie : MonoBehaviour
 {
@@ -23,6 +24,11 @@ public class UnitZombie : MonoBehaviour
     {
         CurrentHp = HpMax;
         FloorNum = Info.GetFloorNum(Tm.position.y);
+
+        if (!Manager.Instance.ZombieList.Contains(this))
+        {
+            Manager.Instance.ZombieList.Add(this);
+        }
     }
 
     void Update()

@@ -22,6 +22,7 @@ public class PlayTests : EngineTest
         Assert.True(Pos(p).y > 0.5f);
         Scene.Run(0.5f);
         Assert.Equal(0, Pos(p).y);
+        Assert.Equal("idle", p.sc_UnitAnimation.animator.StateName);
     }
 
     [Theory]
@@ -41,7 +42,7 @@ public class PlayTests : EngineTest
         if (type == BTNLIST.btn_tuto_GunAttack2)
         {
             Assert.False(m.sc_Tuto.go_TutoList[2].activeSelf);
-            Assert.Equal(0, Time.timeScale);
+            Assert.Equal(1, Time.timeScale);
         }
     }
 
@@ -62,6 +63,18 @@ public class PlayTests : EngineTest
         Btn(BTNLIST.btn_Prologue).SendMessage("OnPress", true);
         Assert.True(m.go_PrologueList[1].activeSelf);
         Assert.False(m.go_PrologueList[0].activeSelf);
+    }
+
+    [Fact]
+    public void ZombieShownLaterIsListedOnce()
+    {
+        Manager m = Scene.Stage();
+        UnitZombie z = Scene.Make<UnitZombie>(0.5f);
+        z.gameObject.SetActive(false);
+        z.gameObject.SetActive(true);
+        Assert.Equal(1, m.GetZombieCount());
+        Btn(BTNLIST.btn_Hammer).SendMessage("OnPress", true);
+        Assert.True(z.CurrentHp < 10);
     }
 
     [Fact]

@@ -48,11 +48,20 @@ public class RuleTests : EngineTest
     [Fact]
     public void GunMissesOtherFloorAndOutOfRange()
     {
-        Scene.Make<UnitZombie>(1, 1.5f);
         Manager m = Scene.Stage(4.5f);
+        Scene.Make<UnitZombie>(1, 1.5f);
         m.btn_GunAttack(DIR.Right);
         Assert.Equal("99 / 100", m.sc_Ui_InGameInfo.Label_BulletAmount[0].text);
         Assert.All(m.ZombieList, z => Assert.Equal(10, z.CurrentHp));
+    }
+
+    [Fact]
+    public void AutoAimTurnsToNearestOnPlayersFloor()
+    {
+        Manager m = Scene.Stage(-1.8f);
+        Scene.Make<UnitZombie>(0.5f, 1.5f);
+        m.btn_GunAttack(DIR.None);
+        Assert.True(m.ZombieList[0].CurrentHp < 10);
     }
 
     [Fact]

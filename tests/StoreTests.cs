@@ -55,6 +55,11 @@ public class StoreTests : EngineTest
         s.btn_Buy(b);
         Assert.Equal("AnalyticsEvent.IAPTransaction Inapp 5000 cash_0 TEST 0", Assert.Single(AnalyticsEvent.Sent));
         Assert.False(s.go_Loading.activeSelf);
+
+        Manager.Instance.bGoogleIndie = true;
+        s.btn_Buy(b);
+        s.btn_Close();
+        Assert.False(s.gameObject.activeSelf);
     }
 
     [Fact]

@@ -23,9 +23,11 @@ public class TriggerTests : EngineTest
         Host.Frame(0.02f);
         Assert.Equal(53, m.sc_Player.Hp);
         Put(m, 0);
+        Host.Frame(0.02f);
         m.AddItemKey(TRIGGERITEMKEY.Electric, 1);
         Host.Frame(0.02f);
         Assert.False(d.gameObject.activeSelf);
+        Assert.Equal(31, m.sc_Player.Hp);
     }
 
     [Fact]
@@ -55,6 +57,10 @@ public class TriggerTests : EngineTest
         Scene.Run(0.12f);
         Assert.Equal(2, Fx("fx_Splash").Length);
         Assert.Equal("play run_Pc", Scene.Log(foot.OnSoundFoot).Trim());
+        f.FxIdleList[0].gameObject.SetActive(false);
+        Put(m, 3.5f);
+        Scene.Run(1.1f);
+        Assert.Equal(new Vector3(3.5f, 0, 0), f.FxIdleList[0].transform.position);
     }
 
     [Theory]
@@ -155,6 +161,9 @@ public class TriggerTests : EngineTest
         Scene.Area<Trigger_PowerJump>(0, 0, 2, 2, c => c.tm_EndPos.position = new Vector3(5, 3, 0));
         Host.Frame(0.02f);
         Assert.False(p.bPlayerCtlState);
+        Scene.Make<Ctl_Button>(setup: c => c.Type = BTNLIST.btn_Jump).SendMessage("OnPress", true);
+        Ctl_Button move = Scene.Make<Ctl_Button>(setup: c => c.Type = BTNLIST.btn_MoveRight);
+        move.SendMessage("OnPress", false);
         Assert.Equal("powerjump", p.sc_UnitAnimation.animator.StateName);
         Scene.Run(0.53f);
         Assert.Equal(2.43f, p.Tm.position.x, 2);
@@ -164,6 +173,9 @@ public class TriggerTests : EngineTest
         Assert.Equal(3, p.Tm.position.y, 3);
         Scene.Run(1f);
         Assert.Equal(new Vector3(6.2f, 3, 0), p.Tm.position);
+        move.SendMessage("OnPress", true);
+        Scene.Run(0.5f);
+        Assert.True(p.Tm.position.x > 6.5f);
     }
 
     [Fact]

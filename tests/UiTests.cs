@@ -167,7 +167,7 @@ public class UiTests : EngineTest
     [Fact]
     public void LocalizedLabelReadsManagerLanguage()
     {
-        Manager m = TextManager();
+        Manager m = Scene.Make<Manager>(fill: false);
         ui_NguiText_Localization t = Scene.Make<ui_NguiText_Localization>(setup: c => { c.gameObject.AddComponent<UILabel>(); c.TextNum = 5; });
         UILabel l = t.GetComponent<UILabel>();
         Assert.Equal("Easy", l.text);
