@@ -301,7 +301,7 @@ public class Manager : MonoBehaviour {
         int _floor = GetPlayerFloorNum();
 
         for (int i = 0; i < ZombieList.Count; i++) {
-            if (!isZombieLive(i) || ZombieList[i].FloorNum != _floor) {
+            if (!isZombieLiveOnFloor(i, _floor)) {
                 continue;
             }
 
@@ -331,7 +331,7 @@ public class Manager : MonoBehaviour {
         int _floor = GetPlayerFloorNum();
 
         for (int i = 0; i < ZombieList.Count; i++) {
-            if (!isZombieLive(i) || ZombieList[i].FloorNum != _floor) {
+            if (!isZombieLiveOnFloor(i, _floor)) {
                 continue;
             }
 
@@ -374,7 +374,7 @@ public class Manager : MonoBehaviour {
         int _floor = GetPlayerFloorNum();
 
         for (int i = 0; i < ZombieList.Count; i++) {
-            if (!isZombieLive(i) || ZombieList[i].FloorNum != _floor) {
+            if (!isZombieLiveOnFloor(i, _floor)) {
                 continue;
             }
 
@@ -396,8 +396,8 @@ public class Manager : MonoBehaviour {
     }
 
 
-    private bool isZombieLive(int _n) {
-        return ZombieList[_n].gameObject.activeSelf && ZombieList[_n].CurrentHp > 0;
+    private bool isZombieLiveOnFloor(int _n, int _floor) {
+        return ZombieList[_n].gameObject.activeSelf && ZombieList[_n].CurrentHp > 0 && ZombieList[_n].FloorNum == _floor;
     }
     #endregion
 
