@@ -82,6 +82,7 @@ public class AdsHelper : MonoBehaviour
                 dg_RewardEvent(AdMob_RewardStateNum);
             }
             bAdMob_Reward = false;
+            AdMob_RewardStateNum = -1;
         }
 
         if ( bAdMob_Load)
@@ -155,7 +156,7 @@ public class AdsHelper : MonoBehaviour
         Debug.Log("OnAdRewarded");
        
         // OnAdClosed also sets this flag, so the callback fires with 1 if rewarded, otherwise with
-        // the -1 reset before the show.
+        // the -1 reset before the show and after each report.
         bAdMob_Reward = true;
         AdMob_RewardStateNum = 1;
     }

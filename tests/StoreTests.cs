@@ -108,5 +108,13 @@ public class StoreTests : EngineTest
         Advertisement.SetReady("rewardedVideo", ShowResult.Skipped);
         a.ShowRewardedAd();
         Assert.Equal(new[] { 1, 1, -1 }, got);
+
+        // A frame between the rewarded and closed events: the reward is reported once.
+        RewardBasedVideoAd.Instance.OnAdRewarded += (o, e) => Host.Frame(0.02f);
+        RewardBasedVideoAd.Instance.LetFill(true);
+        a.ShowRewardedAd();
+        a.ShowRewardedAd();
+        Host.Frame(0.02f);
+        Assert.Equal(new[] { 1, 1, -1, 1, -1 }, got);
     }
 }
