@@ -35,12 +35,12 @@ public class ui_IngameTimer : MonoBehaviour {
     public void OnStart(float _time) {
         bStart = true;
 
-        // The extra 0.9 s keeps the starting number on screen for almost a full second; 3 starts
-        // at 3.9 and first ticks to 3 after 0.9 s.
-        Timer = _time + 0.9f;
+        // Starting 0.1 s short keeps the starting number on screen for almost a full second; 3
+        // starts at 2.9 and first ticks to 2 after 0.9 s.
+        Timer = _time - 0.1f;
         Cut = _time;
 
-        Label_Time.text = ((int)Timer).ToString();
+        Label_Time.text = ((int)_time).ToString();
         gameObject.SetActive(true);
         Sound.Instance.Play(Sound.SOUNDMENU.ui_Count);
     }

@@ -114,7 +114,7 @@ public class UiTests : EngineTest
         ui_IngameTimer t = Scene.Make<ui_IngameTimer>();
         Assert.Contains("play ui_Count", Scene.Log(() => t.OnStart(3)));
         Assert.Equal("3", t.Label_Time.text);
-        Assert.Contains("play ui_Count", Tick(2f));
+        Assert.Contains("play ui_Count", Tick(1f));
         Assert.Equal("2", t.Label_Time.text);
         Assert.Contains("play ui_Count", Tick(1f));
         Assert.Equal("1", t.Label_Time.text);
