@@ -16,6 +16,7 @@ public class Attach_CollBox : MonoBehaviour
 	void Awake ()
 	{
 		Tm = transform;
+		Pos = Tm.position;
 	}
 	
 	void LateUpdate ()

@@ -78,13 +78,15 @@ public class Star : MonoBehaviour {
 			return;
 			
 		// When the followed enemy is deactivated, the star is awarded only if a zombie died with
-		// no HP left; any other target just hides the star.
+		// no HP left; otherwise the star is just hidden.
 		if(TargetGo.activeSelf == false){
 			UnitZombie sc_UZM = TargetGo.GetComponent<UnitZombie>();
 
 			if(sc_UZM != null){
 				if(sc_UZM.CurrentHp <= 0)
 					Acquire_Star();
+				else
+					gameObject.SetActive(false);
 			}else{
 				gameObject.SetActive(false);
 			}

@@ -90,6 +90,9 @@ public class ui_IngameBulletCount : MonoBehaviour {
 		GunLoadTime = _loadTime;
 		HIdeTime = _loadTime + 0.1f;
 		CountUpdate(_tm, _offsetY, _currentCount, _totalCount);
+		// A reload longer than the display cap keeps the counter up until it finishes.
+		if(LifeTime < HIdeTime)
+			LifeTime = HIdeTime;
 	}
 
 	

@@ -8,6 +8,10 @@ public class ui_NguiScreenScale : MonoBehaviour {
     private float X;
     private float Y;
     private bool bInit;
+
+    private void OnEnable() {
+        bInit = false;
+    }
 	
 	// Update is called once per frame
 	private void Update() {
