@@ -66,7 +66,7 @@ public class AdsHelper : MonoBehaviour
 
     void Start()
     {
-        UniyAd_Initialize();
+        UnityAd_Initialize();
 
         AdmobAd_Initialize();
     }
@@ -92,7 +92,7 @@ public class AdsHelper : MonoBehaviour
         }
     }
 
-    void UniyAd_Initialize()
+    void UnityAd_Initialize()
     {
         // Only the Android game id is passed.
         Advertisement.Initialize(android_game_id);
@@ -177,35 +177,36 @@ public class AdsHelper : MonoBehaviour
     //광고 호출 함수
     public void ShowRewardedAd(int _skip = 0)
     {
-        bool IsAdLoaded_Unity = false;
-        bool IsAdLoaded_Admob = false;
+        bool bAdMob_Show = false;
+        bool bUnityAd_Show = false;
 
         if (AdType == ADTYPE.Admob)
         {
-            // When the rewarded ad is loaded, the first branch below shows it.
+            // A loaded rewarded ad is shown; otherwise a new one is requested and the Unity Ads
+            // branch runs.
             if (sc_Admob_VideoAd.IsLoaded())
             {
-                IsAdLoaded_Unity = true;
+                bAdMob_Show = true;
             }
             else
             {
                 LoadAd();
-                IsAdLoaded_Admob = true;
+                bUnityAd_Show = true;
             }
         }
         else if (AdType == ADTYPE.Unity)
         {            
-            IsAdLoaded_Admob = true;
+            bUnityAd_Show = true;
         }
 
-        // A positive _skip bypasses the loaded ad and uses the second branch.
+        // A positive _skip bypasses the loaded ad and takes the Unity Ads branch.
         if (_skip > 0)
         {
-            IsAdLoaded_Unity = false;
-            IsAdLoaded_Admob = true;
+            bAdMob_Show = false;
+            bUnityAd_Show = true;
         }
                 
-        if (IsAdLoaded_Unity)
+        if (bAdMob_Show)
         {
             bAdMob_Load = false;
             bAdMob_Reward = false;
@@ -214,7 +215,7 @@ public class AdsHelper : MonoBehaviour
             sc_Admob_VideoAd.Show();
             AdType = ADTYPE.Unity;
         }
-        else if (IsAdLoaded_Admob)
+        else if (bUnityAd_Show)
         {
             if (Debug.isDebugBuild)
             {
