@@ -49,9 +49,9 @@ public class Trigger_NpcEvent : TriggerBase
             Manager.Instance.sc_Ui_InGameInfo.ui_Img_NpcActive(true);
 
             Vector3 _pos = tm_NpcHead.position;
-            // Effect height is snapped to the floor, 1.5 units per floor; e.g. floor 2 gives y =
-            // 3.
-            _pos.y = Info.GetFloorNum(tm_NpcHead.position.y) * 1.5f;
+            // Effect height is snapped to the floor, Info.FloorHeight (1.5) per floor; e.g. floor 2
+            // gives y = 3.
+            _pos.y = Info.GetFloorNum(tm_NpcHead.position.y) * Info.FloorHeight;
             PoolManager.Instance.Show_ObjectPool("fx_GetChr", _pos);
         }
     }
@@ -92,9 +92,9 @@ public class Trigger_NpcEvent : TriggerBase
 
     private void OnEvent(TYPE _type)
     {
-        int num = Manager.Instance.GetCurrentStageNum();
+        int _stageNum = Manager.Instance.GetCurrentStageNum();
 
-        switch (num)
+        switch (_stageNum)
         {
             case 15:
             case 33:
@@ -111,11 +111,11 @@ public class Trigger_NpcEvent : TriggerBase
                     go_Npc.SetActive(false);
                     Manager.Instance.sc_Ui_InGameInfo.ui_Img_NpcActive(true);
 
-                    if (num == 15)
+                    if (_stageNum == 15)
                     {
                         Manager.Instance.sc_Ui_InGameInfo.ui_Img_NpcTalk(EnumList.SPEECHBUBBLETYPE.Talk, EnumList.TALK.Smile, 2.0f);
                     }
-                    else if (num == 33)
+                    else if (_stageNum == 33)
                     {
                         Manager.Instance.sc_Ui_InGameInfo.ui_Img_NpcTalk(EnumList.SPEECHBUBBLETYPE.Talk, EnumList.TALK.Arrow_Left, 2.0f);
                     }
