@@ -47,12 +47,12 @@ public class YouDie : MonoBehaviour {
               new Parameter[] {
         new Parameter(
           "Level_",
-          (long)Manager.Instance.GetStageLv()
+          Manager.Instance.GetStageLv()
         ),
 
         new Parameter(
           "Stage",
-          (long)Manager.Instance.GetCurrentStageNum()
+          Manager.Instance.GetCurrentStageNum()
         ), 
             }
           );
@@ -63,12 +63,12 @@ public class YouDie : MonoBehaviour {
               new Parameter[] {
         new Parameter(
           "Level_",
-          (long)Manager.Instance.GetStageLv()
+          Manager.Instance.GetStageLv()
         ),
 
         new Parameter(
           "Stage",
-          (long)Manager.Instance.GetCurrentStageNum()
+          Manager.Instance.GetCurrentStageNum()
         ),
             }
           );
