@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -26,8 +27,8 @@ public class Trigger_Fx : MonoBehaviour
     private float       InTime;
     private bool        bPlayerIn;
 
-    private System.Collections.Generic.List<float> ZombieOldPosX = new System.Collections.Generic.List<float>();
-    private System.Collections.Generic.List<float> ZombiePosX = new System.Collections.Generic.List<float>();
+    private List<float> ZombieOldPosX = new List<float>();
+    private List<float> ZombiePosX = new List<float>();
 
     void Awake()
     {
